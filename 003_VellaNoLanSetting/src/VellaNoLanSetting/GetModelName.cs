@@ -1,0 +1,182 @@
+using Microsoft.Win32;
+using System;
+using System.Windows.Forms;
+
+namespace VellaNoLanSetting
+{
+    /// <summary>
+    /// Resolution order: the SystemConfiguration registry value, then baseboard ConfigOptions
+    /// through WMI (written back to SystemConfiguration), then the ModelName registry value, then
+    /// baseboard Product. Each later step runs only while modelName is still empty, and the result
+    /// may stay empty.
+    /// </summary>
+    public class GetModelName
+    {
+        public GetModelName()
+        {
+
+        }
+
+        string registryKeyPath = @"SOFTWARE\SELMERIA";
+        string modelName = string.Empty;
+
+        public string GetModelNameFromRegistryOrWMI()
+        {
+            GetType12FromRegistry();
+            GetModelNameFromWMI();
+
+            //to avoid read failed on registry, read registry again
+            NoneType12Device();
+
+            return modelName;
+        }
+
+        private void NoneType12Device()
+        {
+            try
+            {
+                if (modelName == string.Empty)
+                {
+                    //to avoid read failed on registry, read registry again
+                    GetModelNameFromRegistry();
+                }
+
+                if (modelName == string.Empty)
+                {
+                    GetDeviceName(ref modelName);
+                }
+            }
+            catch
+            {
+                //Do nothing
+            }
+        }
+
+        private void GetType12FromRegistry()
+        {
+            try
+            {
+                object regValue = RegistryHelpers.GetRegistryValue(registryKeyPath, "SystemConfiguration");
+                // A missing key or value gives null; ToString then throws, the catch swallows it,
+                // and modelName stays empty.
+                modelName = regValue.ToString();
+            }
+            catch
+            {
+                //Do nothing
+            }
+        }
+
+        private void GetModelNameFromWMI()
+        {
+            try
+            {
+                if (modelName == string.Empty)
+                {
+                    if (GetType12Name(ref modelName))
+                    {
+                        SetType12NameToRegistry(modelName);
+                    }
+                }
+            }
+            catch
+            {
+                //Do Nothing
+            }
+        }
+
+        //for getting Model Name
+        //get TYPE12 Name to modelName
+        private bool GetType12Name(ref string deviceName)
+        {
+            bool TYPE12_GET_FLAG = false;
+            string wql = string.Format(@"SELECT * FROM Win32_BaseBoard");
+
+            try
+            {
+                System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher(@"root\CIMV2", wql);
+                foreach (System.Management.ManagementObject info in searcher.Get())
+                {
+                    string[] type12;
+                    type12 = (string[])info["ConfigOptions"];
+                    // Uses the second ConfigOptions string only when it is shorter than 20
+                    // characters and keeps its first 10. A string shorter than 10 throws past the
+                    // ManagementException catch into the caller's catch. With several boards, the
+                    // last board decides the flag.
+                    if (info.Properties["ConfigOptions"].IsLocal)
+                    {
+                        if (type12[1].Length < 20)
+                        {
+                            deviceName = type12[1].Substring(0, 10);
+                            TYPE12_GET_FLAG = true;
+                        }
+                        else
+                        {
+                            TYPE12_GET_FLAG = false;
+                        }
+                    }
+                    else
+                    {
+                        TYPE12_GET_FLAG = false;
+                    }
+                }
+            }
+            catch (System.Management.ManagementException err)
+            {
+                Console.WriteLine("An error occurred while querying for Type12 data: " + err.Message);
+            }
+
+            return TYPE12_GET_FLAG;
+        }
+
+        private void SetType12NameToRegistry(string modelName)
+        {
+            try
+            {
+                // GetRegistryKey opens the key writable and returns null when the path is absent.
+                // The resulting exception is swallowed, so caching is best-effort.
+                RegistryHelpers.GetRegistryKey(registryKeyPath).SetValue("SystemConfiguration", modelName, RegistryValueKind.String);
+            }
+            catch
+            {
+                //Do Nothing
+            }
+        }
+
+        //get Model name from registry
+        private void GetModelNameFromRegistry()
+        {
+            try
+            {
+                object regValue = RegistryHelpers.GetRegistryValue(registryKeyPath, "ModelName");
+                modelName = regValue.ToString();
+            }
+            catch
+            {
+                //Do nothing
+            }
+        }
+
+        private void GetDeviceName(ref string deviceName)
+        {
+            string wql = string.Format(@"SELECT * FROM Win32_BaseBoard");
+            try
+            {
+                System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher(@"root\CIMV2", wql);
+                foreach (System.Management.ManagementObject info in searcher.Get())
+                {
+                    System.Management.PropertyDataCollection properties = info.Properties;
+                    // The last board with a local Product wins.
+                    if (properties["Product"].IsLocal)
+                    {
+                        deviceName = properties["Product"].Value.ToString();
+                    }
+                }
+            }
+            catch (System.Management.ManagementException err)
+            {
+                Console.WriteLine("An error occurred while querying for CIMV2 data: " + err.Message);
+            }
+        }
+    }
+}
