@@ -1,0 +1,55 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VellaNo.Tests
+{
+    /// <summary>
+    /// A private copy of the sample machine of stubs/sample in a new folder, which becomes the
+    /// working directory; the stand-ins are pointed at its files.
+    /// </summary>
+    public class Machine : IDisposable
+    {
+        public const string WindowsFolder = "C:\\Program Files\\Selmeria\\VellaNoHsr\\";
+        public static readonly string Sample = Path.Combine(FindRepository(), "stubs", "sample");
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "vellano-" + Guid.NewGuid().ToString("N")) + "/";
+        private readonly string oldDirectory = Directory.GetCurrentDirectory();
+
+        public Machine()
+        {
+            Directory.CreateDirectory(Folder);
+            foreach (string file in new[] { "device.txt", "wmi.txt", "PrpHsrConfiguration.ini" })
+                File.Copy(Path.Combine(Sample, file), Folder + file);
+            Environment.SetEnvironmentVariable("MXGPIO_DEVICE", Folder + "device.txt");
+            Environment.SetEnvironmentVariable("WMI_REPOSITORY", Folder + "wmi.txt");
+            Directory.SetCurrentDirectory(Folder);
+        }
+
+        public string Ini => Folder + "PrpHsrConfiguration.ini";
+
+        public string Read(string file) => File.ReadAllText(Folder + file);
+
+        public static void Run(string command, string arguments)
+        {
+            using (Process process = Process.Start(new ProcessStartInfo(command, arguments) { UseShellExecute = false }))
+                process.WaitForExit();
+        }
+
+        private static string FindRepository()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(folder, "stubs", "sample")))
+                folder = Path.GetDirectoryName(folder.TrimEnd('/'));
+            return folder;
+        }
+
+        public void Dispose()
+        {
+            Directory.SetCurrentDirectory(oldDirectory);
+            Directory.Delete(Folder, true);
+        }
+    }
+}
