@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -31,6 +32,15 @@ namespace VellaNo.Tests
         public string Ini => Folder + "PrpHsrConfiguration.ini";
 
         public string Read(string file) => File.ReadAllText(Folder + file);
+
+        /// <summary>Sets one value of the device file, as a card would change it.</summary>
+        public void SetDevice(string key, long value)
+        {
+            string[] lines = File.ReadAllLines(Folder + "device.txt");
+            File.WriteAllLines(Folder + "device.txt", lines.Where(line => !line.StartsWith(key + " ")).Concat(new[] { key + " " + value }));
+        }
+
+        public string[] Device => File.ReadAllLines(Folder + "device.txt");
 
         public static void Run(string command, string arguments)
         {
