@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,6 +29,23 @@ namespace VellaNo.Tests
             Environment.SetEnvironmentVariable("MXGPIO_DEVICE", Folder + "device.txt");
             Environment.SetEnvironmentVariable("WMI_REPOSITORY", Folder + "wmi.txt");
             Directory.SetCurrentDirectory(Folder);
+            LoadRegistry();
+        }
+
+        /// <summary>Replaces the test registry's keys with the sample machine's.</summary>
+        private static void LoadRegistry()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\SELMERIA", false);
+            Registry.LocalMachine.DeleteSubKeyTree(@"SYSTEM\CurrentControlSet\Enum\PCI", false);
+            string root = Path.Combine(Sample, "registry", "LocalMachine");
+            foreach (string file in Directory.GetFiles(root, "values.xml", SearchOption.AllDirectories))
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(Path.GetDirectoryName(file).Substring(root.Length + 1).Replace('/', '\\')))
+                {
+                    foreach (XElement value in XDocument.Load(file).Root.Elements("value"))
+                        key.SetValue((string)value.Attribute("name"), (string)value.Attribute("type") == "int" ? (object)int.Parse(value.Value) : value.Value);
+                }
+            }
         }
 
         public string Ini => Folder + "PrpHsrConfiguration.ini";

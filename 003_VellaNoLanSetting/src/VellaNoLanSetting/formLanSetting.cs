@@ -121,7 +121,8 @@ namespace VellaNoLanSetting
                 initPrp(modelName);
                 GetPrpInfoFromConfig();
 
-                ListPrpLanInfor();
+                // The list is filled on the UI thread, which owns the ListView and paints it.
+                this.Invoke(new MethodInvoker(ListPrpLanInfor));
 
                 this.UseWaitCursor = false;
                 EnableControls(true);
