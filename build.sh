@@ -15,6 +15,7 @@ for file in PrpHsrConfiguration.ini VellaNoLanSetting.exe VellaNoLanSetting.exe.
     ln -sfn "$file" "C:\\Program Files\\Selmeria\\VellaNoHsr\\$file"
 done
 mkdir -p "C:/Program Files/Selmeria/VellaNoHsr"
+chmod +x VellaNoLanSetting.exe
 ln -sfn ../../../../VellaNoLanSetting.exe "C:/Program Files/Selmeria/VellaNoHsr/VellaNoLanSetting.exe"
 cd ..
 if [ "$1" = test ]; then

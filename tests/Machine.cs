@@ -17,7 +17,8 @@ namespace VellaNo.Tests
     public class Machine : IDisposable
     {
         public const string WindowsFolder = "C:\\Program Files\\Selmeria\\VellaNoHsr\\";
-        public static readonly string Sample = Path.Combine(FindRepository(), "stubs", "sample");
+        public static readonly string Repository = FindRepository();
+        public static readonly string Sample = Path.Combine(Repository, "stubs", "sample");
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "vellano-" + Guid.NewGuid().ToString("N")) + "/";
         private readonly string oldDirectory = Directory.GetCurrentDirectory();
 

@@ -1,6 +1,7 @@
 using IniParser;
 using IniParser.Model;
 using Microsoft.Win32;
+using VellaNoLanSetting;
 using vellano;
 using System;
 using System.Text;

@@ -31,6 +31,21 @@ namespace VellaNoLanSetting
             return modelName;
         }
 
+        /// <summary>
+        /// The PCBAVersion DWORD under SOFTWARE\SELMERIA; 0 when it is absent or unreadable.
+        /// </summary>
+        public int GetPCBAVersion()
+        {
+            try
+            {
+                return (int)RegistryHelpers.GetRegistryValue(registryKeyPath, "PCBAVersion");
+            }
+            catch
+            {
+                return 0;
+            }
+        }
+
         private void NoneType12Device()
         {
             try

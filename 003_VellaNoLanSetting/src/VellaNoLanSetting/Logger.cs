@@ -62,7 +62,7 @@ namespace VellaNoLanSetting
             {
                 // Default path: current directory\yyyy\MM\yyyy-MM-dd.txt. It is stored in LogPath,
                 // so a process running past midnight keeps writing to the first day's file.
-                LogPath = String.Format(@"{0}\{0:yyyy}\{0:MM}\{0:yyyy-MM-dd}.txt", Directory.GetCurrentDirectory(), DateTime.Now);
+                LogPath = String.Format(@"{0}\{1:yyyy}\{1:MM}\{1:yyyy-MM-dd}.txt", Directory.GetCurrentDirectory(), DateTime.Now);
             }
 
             FileInfo logFileInfo = new FileInfo(LogPath);

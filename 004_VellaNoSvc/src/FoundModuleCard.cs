@@ -1,0 +1,14 @@
+namespace VellaNoSvc
+{
+	/// <summary>
+	/// Counts each card found into Worker.moduleCardCount.
+	/// </summary>
+	public class FoundModuleCard : IBoardFuction
+	{
+		public void BoardMethod(int boardIndex)
+		{
+			Worker.moduleCardCount++;
+			Worker.logger.LogEvent("Found module card in slot {0}", new object[1] { boardIndex });
+		}
+	}
+}
