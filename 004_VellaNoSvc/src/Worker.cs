@@ -124,12 +124,14 @@ namespace VellaNoSvc
 			ConfigModuleCard configModuleCard = new ConfigModuleCard();
 			configModuleCard.GetOnBoardLan();
 			configModuleCard.ConfigureModuleCard();
-			for (int i = 0; i <= 9; i++)
+			boardcontroller.boardControllerFuction(new SharedMemoryMapping());
+		}
+
+		private class SharedMemoryMapping : IBoardFuction
+		{
+			public void BoardMethod(int boardIndex)
 			{
-				if (((boardcontroller.existModuleCard >> i) & 1) == 1)
-				{
-					vellaNo.CreateSharedMemory(ref hFileArr[i], "VellaNoPrpValue" + i, Marshal.SizeOf(typeof(VellaNoClass.PRP_VALUE)), ref securityAttributes[i]);
-				}
+				vellaNo.CreateSharedMemory(ref hFileArr[boardIndex], "VellaNoPrpValue" + boardIndex, Marshal.SizeOf(typeof(VellaNoClass.PRP_VALUE)), ref securityAttributes[boardIndex]);
 			}
 		}
 
