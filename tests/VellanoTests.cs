@@ -20,6 +20,10 @@ namespace VellaNo.Tests
                 machine.SetDevice("slot2.rx.4.0x0101", 3);
                 machine.SetDevice("slot2.link.6", 0);
                 machine.SetDevice("slot2.gpio", 0xFC);
+                machine.SetDevice("slot2.tx.4.0x0160", 5);
+                machine.SetDevice("slot2.tx.4.0x0161", 1);
+                machine.SetDevice("slot2.tx.8.0x0162", 7);
+                machine.SetDevice("slot2.tx.8.0x0163", 2);
 
                 Assert.Equal(1, card.GetMdioBusStatus(Slot2));
                 Assert.Equal(0, card.GetMdioBusStatus(Slot2 - 1));
@@ -27,6 +31,8 @@ namespace VellaNo.Tests
                 Assert.Equal(1, card.GetLinkStatusA(Slot2));
                 Assert.Equal(0, card.GetLinkStatusB(Slot2));
                 Assert.Equal(2, card.GetCurrMode(Slot2));
+                Assert.Equal((1u << 16) + 5, card.GetPriqDropA(Slot2));
+                Assert.Equal((2u << 16) + 7, card.GetEarlyDropB(Slot2));
 
                 card.SetSpeedMode(Slot2, 1);
                 card.SetFaultLed(Slot2, 6);
@@ -73,8 +79,11 @@ namespace VellaNo.Tests
             {
                 card.CreateSharedMemory(ref mapping, name, size, ref attributes);
                 card.UpdateSharedMemory(mapping, value);
+                card.UpdateSharedMemory(mapping, value);
 
                 Assert.Equal(expected, File.ReadAllBytes("/dev/shm/" + name).Take(size).ToArray());
+                // Each update unmaps the view it mapped.
+                Assert.DoesNotContain(File.ReadAllLines("/proc/self/maps"), line => line.Contains(name));
                 card.CloseSharedMemory(mapping, attributes);
             }
             finally

@@ -210,9 +210,9 @@ namespace vellano
         public int CNT_CFG_REG_OFFSET_TX_HSRPRP_H = 0x0149;                       /*tx_hsrprp_high*/
 
         public int CNT_CFG_REG_OFFSET_PRIQ_DROP_L = 0x0160;                       /*priq_drop_low*/
-        public int CNT_CFG_REG_OFFSET_PRIQ_DROP_H = 0x0061;                       /*priq_drop_high*/
-        public int CNT_CFG_REG_OFFSET_EARLY_DROP_L = 0x0062;                      /*early_drop_low*/
-        public int CNT_CFG_REG_OFFSET_EARLY_DROP_H = 0x0063;                      /*early_drop_high*/
+        public int CNT_CFG_REG_OFFSET_PRIQ_DROP_H = 0x0161;                       /*priq_drop_high*/
+        public int CNT_CFG_REG_OFFSET_EARLY_DROP_L = 0x0162;                      /*early_drop_low*/
+        public int CNT_CFG_REG_OFFSET_EARLY_DROP_H = 0x0163;                      /*early_drop_high*/
 
         public void CreateSharedMemory(ref IntPtr hFile, string fileName, int bufSize, ref Win32.SECURITY_ATTRIBUTES securityAttributes)
         {
@@ -240,10 +240,11 @@ namespace vellano
             IntPtr ptr = IntPtr.Zero;
             IntPtr unmanagedPointer = IntPtr.Zero;
 
-            ptr = Win32.MapViewOfFile(hFile, 0x1F, 0, 0, 0xff);
+            ptr = Win32.MapViewOfFile(hFile, 0x1F, 0, 0, (UInt32)(Marshal.SizeOf(prpValue)));
             unmanagedPointer = Marshal.AllocHGlobal(Marshal.SizeOf(prpValue));
             Marshal.StructureToPtr(prpValue, unmanagedPointer, true);
             Win32.MemCopy(ptr, unmanagedPointer, (UInt32)(Marshal.SizeOf(prpValue)));
+            Win32.UnmapViewOfFile(ptr);
             if (unmanagedPointer != IntPtr.Zero)
             {
                 Marshal.FreeHGlobal(unmanagedPointer);

@@ -8,8 +8,8 @@
  * - GetConsoleWindow answers the console of this process (a pseudo handle while stdin is a
  *   terminal).
  * - CreateFileMapping on INVALID_HANDLE_VALUE is POSIX shared memory under the mapping's
- *   name, MapViewOfFile maps it, so another process reads what was written; CloseHandle and
- *   LocalFree release what they did.
+ *   name, MapViewOfFile maps a view of it, so another process reads what was written;
+ *   UnmapViewOfFile, CloseHandle and LocalFree release what they did.
  * Strings arrive as UTF-16 (CharSet.Unicode).
  */
 #include <ctype.h>
@@ -244,8 +244,8 @@ int GetPrivateProfileString(const WCHAR *section, const WCHAR *key, const WCHAR 
     return n;
 }
 
-long WritePrivateProfileString(const WCHAR *section, const WCHAR *key, const WCHAR *val,
-                               const WCHAR *filePath)
+int WritePrivateProfileString(const WCHAR *section, const WCHAR *key, const WCHAR *val,
+                              const WCHAR *filePath)
 {
     if (section == NULL || filePath == NULL)
         return 0;
@@ -278,7 +278,7 @@ long WritePrivateProfileString(const WCHAR *section, const WCHAR *key, const WCH
             add_line(&l, at, text);
         }
     }
-    long ok = write_lines(path, &l);
+    int ok = write_lines(path, &l);
     free_lines(&l);
     free(path);
     free(sec);
@@ -296,11 +296,16 @@ void *GetConsoleWindow(void)
 
 typedef struct {
     int fd;
-    void *view;
     size_t size;
 } Mapping;
 
 static Mapping mappings[64];
+
+/* The views mapped and not yet unmapped, with their sizes. */
+static struct {
+    void *view;
+    size_t size;
+} views[1024];
 
 void *CreateFileMapping(intptr_t hFile, void *attributes, uint32_t protect, uint32_t sizeHigh,
                         uint32_t sizeLow, const WCHAR *name)
@@ -326,12 +331,12 @@ void *CreateFileMapping(intptr_t hFile, void *attributes, uint32_t protect, uint
         return NULL;
     }
     mappings[fd].fd = fd;
-    mappings[fd].view = NULL;
     mappings[fd].size = size;
     return (void *)(intptr_t)fd;
 }
 
-/* The same handle gives the same view, so repeated calls map the memory only once. */
+/* Every call maps a new view, as Windows does, which stays until UnmapViewOfFile; 0 bytes maps
+ * the whole mapping. */
 void *MapViewOfFile(intptr_t hFile, uint32_t access, uint32_t offsetHigh, uint32_t offsetLow,
                     uint32_t bytes)
 {
@@ -340,26 +345,33 @@ void *MapViewOfFile(intptr_t hFile, uint32_t access, uint32_t offsetHigh, uint32
     (void)offsetLow;
     if (hFile <= 0 || hFile >= 64 || mappings[hFile].fd != hFile)
         return NULL;
-    Mapping *m = &mappings[hFile];
-    if (m->view == NULL) {
-        size_t size = m->size > bytes ? m->size : bytes;
-        void *view = mmap(NULL, size, PROT_READ | PROT_WRITE, MAP_SHARED, m->fd, 0);
-        if (view == MAP_FAILED)
-            return NULL;
-        m->view = view;
-        m->size = size;
-    }
-    return m->view;
+    size_t size = bytes ? bytes : mappings[hFile].size;
+    void *view = mmap(NULL, size, PROT_READ | PROT_WRITE, MAP_SHARED, (int)hFile, 0);
+    if (view == MAP_FAILED)
+        return NULL;
+    for (int i = 0; i < 1024; i++)
+        if (views[i].view == NULL) {
+            views[i].view = view;
+            views[i].size = size;
+            break;
+        }
+    return view;
+}
+
+int UnmapViewOfFile(void *view)
+{
+    for (int i = 0; i < 1024; i++)
+        if (view != NULL && views[i].view == view) {
+            views[i].view = NULL;
+            return munmap(view, views[i].size) == 0;
+        }
+    return 0;
 }
 
 int CloseHandle(intptr_t handle)
 {
-    if (handle > 0 && handle < 64 && mappings[handle].fd == handle) {
-        if (mappings[handle].view != NULL)
-            munmap(mappings[handle].view, mappings[handle].size);
+    if (handle > 0 && handle < 64 && mappings[handle].fd == handle)
         mappings[handle].fd = 0;
-        mappings[handle].view = NULL;
-    }
     return handle > 0 && close((int)handle) == 0;
 }
 
