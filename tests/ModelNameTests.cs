@@ -9,21 +9,24 @@ namespace VellaNo.Tests
     /// <summary>How the model, and with it the INI section of the model's LANs, is found.</summary>
     public class ModelNameTests
     {
+        private static RegistryKey Selmeria() => Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SELMERIA", true);
+
         [Fact]
         public void WithoutTheRegistryValueTheBaseBoardGivesTheModelAndIsRemembered()
         {
             using (Machine machine = new Machine())
             {
-                RegistryKey selmeria = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\SELMERIA", true);
-                selmeria.DeleteValue("SystemConfiguration");
-                selmeria.DeleteValue("ModelName");
+                // Under Mono a key opened before the program closes the same key may miss the
+                // program's later changes, so each step opens the key again.
+                Selmeria().DeleteValue("SystemConfiguration");
+                Selmeria().DeleteValue("ModelName");
                 File.WriteAllText(machine.Folder + "wmi.txt", "[Win32_BaseBoard]\nProduct=BOARD-X\nConfigOptions[]=Board|VN-OTHER-1-rev\n");
 
                 Assert.Equal("VN-OTHER-1", new GetModelName().GetModelNameFromRegistryOrWMI());
-                Assert.Equal("VN-OTHER-1", selmeria.GetValue("SystemConfiguration"));
+                Assert.Equal("VN-OTHER-1", Selmeria().GetValue("SystemConfiguration"));
 
                 File.WriteAllText(machine.Folder + "wmi.txt", "[Win32_BaseBoard]\nProduct=BOARD-X\nConfigOptions[]=Board|A-CONFIG-OPTION-OF-20-OR-MORE\n");
-                selmeria.DeleteValue("SystemConfiguration");
+                Selmeria().DeleteValue("SystemConfiguration");
 
                 Assert.Equal("BOARD-X", new GetModelName().GetModelNameFromRegistryOrWMI());
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -37,6 +38,9 @@ namespace VellaNo.Tests
         {
             formLanSetting form = new formLanSetting();
             typeof(formLanSetting).GetField("folderPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, machine.Folder);
+            // Mono raises Load before it records the thread that owns a new form, so a worker started
+            // by Load may find no owner; a form whose handle exists before Show has one.
+            IntPtr handle = form.Handle;
             form.Show();
             ListView list = Field<ListView>(form, "listView_PrpLanInfo");
             Pump(() => list.Items.Count > 0 && Field<Button>(form, "button_apply").Enabled);
@@ -84,13 +88,24 @@ namespace VellaNo.Tests
         {
             using (Machine machine = new Machine())
             {
+                // A signed driver with a location and no device class comes first in the scan.
+                File.WriteAllText(machine.Folder + "wmi.txt", "[Win32_PnPSignedDriver]\nLocation=PCI bus 9, device 0, function 0\n" + machine.Read("wmi.txt"));
+                Control.CheckForIllegalCrossThreadCalls = true;
                 formLanSetting form = Open(machine);
+                Control.CheckForIllegalCrossThreadCalls = false;
                 ListView list = Field<ListView>(form, "listView_PrpLanInfo");
 
                 string[][] rows = list.Items.Cast<ListViewItem>().Select(row => row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(cell => cell.Text).ToArray()).ToArray();
                 Assert.Equal(new[] { "0", "Ethernet 3", "PCI bus 3, device 0, function 0", "" }, rows[0]);
                 Assert.Equal(new[] { "2", "Ethernet 4", "PCI bus 5, device 0, function 0", "" }, rows[1]);
                 Assert.Equal(2, rows.Length);
+
+                // With the selection cleared, typing a name changes no row.
+                Rename(form, 0, "LAN A");
+                list.Items[0].Selected = false;
+                Application.DoEvents();
+                Field<TextBox>(form, "textBox_newName").Text = "LAN B";
+                Assert.Equal("LAN A", list.Items[0].SubItems[3].Text);
 
                 form.Close();
                 Assert.Equal("0", ReadIni(machine, "RenamePrpStatus", "Status"));

@@ -69,7 +69,7 @@ namespace startPrpLanSetting
         public void SetLogPath(string logPath)
         {
             Console.Write("Logger : SetLogPath");
-            this.logPath = logPath;
+            LogPath = logPath;
         }
 
         public void SetLogSize(int logSize)

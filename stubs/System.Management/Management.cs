@@ -58,7 +58,7 @@ namespace System.Management
     {
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> objects;
 
@@ -70,9 +70,14 @@ namespace System.Management
         public int Count => objects.Count;
 
         public IEnumerator GetEnumerator() => objects.GetEnumerator();
+
+        /// <summary>The results are plain objects: nothing to release.</summary>
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private readonly string queryString;
 
@@ -119,6 +124,11 @@ namespace System.Management
                     current.Properties.Add(new PropertyData(name, value, true));
             }
             return new ManagementObjectCollection(found);
+        }
+
+        /// <summary>A query holds no connection here: nothing to release.</summary>
+        public void Dispose()
+        {
         }
     }
 }

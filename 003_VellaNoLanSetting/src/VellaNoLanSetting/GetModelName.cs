@@ -109,30 +109,32 @@ namespace VellaNoLanSetting
 
             try
             {
-                System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher(@"root\CIMV2", wql);
-                foreach (System.Management.ManagementObject info in searcher.Get())
+                using (System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher(@"root\CIMV2", wql))
+                using (System.Management.ManagementObjectCollection results = searcher.Get())
                 {
-                    string[] type12;
-                    type12 = (string[])info["ConfigOptions"];
-                    // Uses the second ConfigOptions string only when it is shorter than 20
-                    // characters and keeps its first 10. A string shorter than 10 throws past the
-                    // ManagementException catch into the caller's catch. With several boards, the
-                    // last board decides the flag.
-                    if (info.Properties["ConfigOptions"].IsLocal)
+                    foreach (System.Management.ManagementObject info in results)
                     {
-                        if (type12[1].Length < 20)
+                        string[] type12;
+                        type12 = (string[])info["ConfigOptions"];
+                        // Uses the second ConfigOptions string only when it is shorter than 20
+                        // characters and keeps at most its first 10. With several boards, the last
+                        // board decides the flag.
+                        if (info.Properties["ConfigOptions"].IsLocal)
                         {
-                            deviceName = type12[1].Substring(0, 10);
-                            TYPE12_GET_FLAG = true;
+                            if (type12[1].Length < 20)
+                            {
+                                deviceName = type12[1].Substring(0, Math.Min(10, type12[1].Length));
+                                TYPE12_GET_FLAG = true;
+                            }
+                            else
+                            {
+                                TYPE12_GET_FLAG = false;
+                            }
                         }
                         else
                         {
                             TYPE12_GET_FLAG = false;
                         }
-                    }
-                    else
-                    {
-                        TYPE12_GET_FLAG = false;
                     }
                 }
             }
@@ -177,14 +179,17 @@ namespace VellaNoLanSetting
             string wql = string.Format(@"SELECT * FROM Win32_BaseBoard");
             try
             {
-                System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher(@"root\CIMV2", wql);
-                foreach (System.Management.ManagementObject info in searcher.Get())
+                using (System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher(@"root\CIMV2", wql))
+                using (System.Management.ManagementObjectCollection results = searcher.Get())
                 {
-                    System.Management.PropertyDataCollection properties = info.Properties;
-                    // The last board with a local Product wins.
-                    if (properties["Product"].IsLocal)
+                    foreach (System.Management.ManagementObject info in results)
                     {
-                        deviceName = properties["Product"].Value.ToString();
+                        System.Management.PropertyDataCollection properties = info.Properties;
+                        // The last board with a local Product wins.
+                        if (properties["Product"].IsLocal)
+                        {
+                            deviceName = properties["Product"].Value.ToString();
+                        }
                     }
                 }
             }

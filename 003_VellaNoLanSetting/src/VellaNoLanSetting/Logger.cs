@@ -80,7 +80,7 @@ namespace VellaNoLanSetting
         public void SetLogPath(string logPath)
         {
             Console.Write("Logger : SetLogPath");
-            this.logPath = logPath;
+            LogPath = logPath;
         }
 
         public void SetLogSize(int logSize)

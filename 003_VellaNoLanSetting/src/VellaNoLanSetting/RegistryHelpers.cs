@@ -21,7 +21,7 @@ namespace VellaNoLanSetting
             if (!string.IsNullOrEmpty(keyPath))
             {
                 // Opens writable and returns null when the path is absent, so GetRegistryValue
-                // then throws.
+                // then gives no value.
                 return baseKey.OpenSubKey(keyPath, true);
             }
             return baseKey;
@@ -29,8 +29,10 @@ namespace VellaNoLanSetting
 
         public static object GetRegistryValue(string keyPath, string keyName)
         {
-            RegistryKey key = GetRegistryKey(keyPath);
-            return key.GetValue(keyName);            
+            using (RegistryKey key = GetRegistryKey(keyPath))
+            {
+                return key?.GetValue(keyName);
+            }
         }
     }
 }

@@ -113,19 +113,17 @@ namespace VellaNoLanSetting
 
             lock (thisLock)
             {
-                this.UseWaitCursor = true;
-                EnableControls(false);
+                // The form's controls are changed on the UI thread, which owns them and paints them.
+                this.Invoke(new MethodInvoker(delegate { this.UseWaitCursor = true; EnableControls(false); }));
 
                 GetOnboardLanInfo(modelName, ref onBoardLanCount, ref onBoardLanLocation);
 
                 initPrp(modelName);
                 GetPrpInfoFromConfig();
 
-                // The list is filled on the UI thread, which owns the ListView and paints it.
                 this.Invoke(new MethodInvoker(ListPrpLanInfor));
 
-                this.UseWaitCursor = false;
-                EnableControls(true);
+                this.Invoke(new MethodInvoker(delegate { this.UseWaitCursor = false; EnableControls(true); }));
             }
         }
         private void backgroundDetectDisk_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -312,7 +310,7 @@ namespace VellaNoLanSetting
             return same;
         }
         /// <summary>
-        /// The pattern needs at least one character and rejects ` &lt; &gt; ! and *, so an empty
+        /// The pattern needs at least one character and rejects : * &lt; &gt; ? | and `, so an empty
         /// name also fails.
         /// </summary>
         private bool FilterSymbol()
@@ -321,7 +319,7 @@ namespace VellaNoLanSetting
             /* Control such as new line, carriage return, null, or the tilde are not allowed in a connection name. 
              * A connection name cannot contain any of the following characters: :*<>?|`
              */
-            string strRegex = @"^[^`<>!*]+$";
+            string strRegex = @"^[^:*<>?|`]+$";
 
             for (int i = 0; i < moduleCardCount; i++)
             {
@@ -360,8 +358,8 @@ namespace VellaNoLanSetting
         }
         private void textBox_newName_TextChanged(object sender, EventArgs e)
         {
-            // selectedPrp stays null until the first selection.
-            if (selectedPrp != null && selectPrpNum < moduleCardCount)
+            // selectedPrp stays null until the first selection, and is empty while no row is selected.
+            if (selectedPrp != null && selectedPrp.Count > 0 && selectPrpNum < moduleCardCount)
             {
                 selectedPrp[0].SubItems[3].Text = textBox_newName.Text;
                 prpNetNewName[selectPrpNum] = textBox_newName.Text;
@@ -581,7 +579,7 @@ namespace VellaNoLanSetting
 
                 foreach (ManagementObject WmiObj in searcher.Get())
                 {
-                    if (WmiObj["Location"] != null && WmiObj["DeviceClass"].ToString().Contains("NET"))
+                    if (WmiObj["Location"] != null && WmiObj["DeviceClass"] != null && WmiObj["DeviceClass"].ToString().Contains("NET"))
                     {
                         bool flag = false;
                         for (int i = 0; i < onBoardLanCount; i++)

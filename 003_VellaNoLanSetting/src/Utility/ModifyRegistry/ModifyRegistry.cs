@@ -97,6 +97,10 @@ namespace Utility.ModifyRegistry
                     ShowErrorMessage(e, "Reading registry " + KeyName.ToUpper());
                     return -1;
                 }
+                finally
+                {
+                    sk1.Close();
+                }
             }
             return result;
         }//end of Read function
@@ -115,9 +119,11 @@ namespace Utility.ModifyRegistry
                 // Opening the registry key
                 RegistryKey rk = baseRegistryKey;
                 // Open a subKey as read-write
-                RegistryKey sk1 = rk.CreateSubKey(subKey);
-                // Save the value
-                sk1.SetValue(KeyName.ToUpper(), Value);
+                using (RegistryKey sk1 = rk.CreateSubKey(subKey))
+                {
+                    // Save the value
+                    sk1.SetValue(KeyName.ToUpper(), Value);
+                }
 
                 return true;
             }
@@ -143,14 +149,16 @@ namespace Utility.ModifyRegistry
                 // Opening the registry key
                 RegistryKey rk = baseRegistryKey;
                 // Open a subKey as read-write
-                RegistryKey sk1 = rk.CreateSubKey(subKey);
-                // If the RegistrySubKey doesn't exists -> (true)
-                if (sk1 == null)
+                using (RegistryKey sk1 = rk.OpenSubKey(subKey, true))
                 {
-                    return true;
+                    // If the RegistrySubKey doesn't exists -> (true)
+                    if (sk1 == null)
+                    {
+                        return true;
+                    }
+                    else
+                        sk1.DeleteValue(KeyName);
                 }
-                else
-                    sk1.DeleteValue(KeyName);
 
                 return true;
             }
@@ -176,8 +184,12 @@ namespace Utility.ModifyRegistry
                 // Opening the registry key
                 RegistryKey rk = baseRegistryKey;
                 // If the RegistryKey exists, I delete it
-                if (rk.OpenSubKey(subKey) != null)
+                RegistryKey sk1 = rk.OpenSubKey(subKey);
+                if (sk1 != null)
+                {
+                    sk1.Close();
                     rk.DeleteSubKeyTree(subKey);
+                }
 
                 return true;
             }
@@ -202,12 +214,14 @@ namespace Utility.ModifyRegistry
                 // Opening the registry key
                 RegistryKey rk = baseRegistryKey;
                 // Open a subKey as read-only
-                RegistryKey sk1 = rk.OpenSubKey(subKey);
-                // If the RegistryKey exists...
-                if (sk1 != null)
-                    return sk1.SubKeyCount;
-                else
-                    return 0;
+                using (RegistryKey sk1 = rk.OpenSubKey(subKey))
+                {
+                    // If the RegistryKey exists...
+                    if (sk1 != null)
+                        return sk1.SubKeyCount;
+                    else
+                        return 0;
+                }
             }
             catch (Exception e)
             {
@@ -229,12 +243,14 @@ namespace Utility.ModifyRegistry
                 // Opening the registry key
                 RegistryKey rk = baseRegistryKey;
                 // Open a subKey as read-only
-                RegistryKey sk1 = rk.OpenSubKey(subKey);
-                // If the RegistryKey exists...
-                if (sk1 != null)
-                    return sk1.ValueCount;
-                else
-                    return 0;
+                using (RegistryKey sk1 = rk.OpenSubKey(subKey))
+                {
+                    // If the RegistryKey exists...
+                    if (sk1 != null)
+                        return sk1.ValueCount;
+                    else
+                        return 0;
+                }
             }
             catch (Exception e)
             {
