@@ -12,7 +12,7 @@ namespace startPrpLanSetting
 
         private string logPath;
 
-        public string LogPath { get; set; }
+        public string LogPath { get { return logPath; } set { logPath = value; } }
 
         private int logSize;
 
@@ -69,7 +69,7 @@ namespace startPrpLanSetting
         public void SetLogPath(string logPath)
         {
             Console.Write("Logger : SetLogPath");
-            LogPath = logPath;
+            this.logPath = logPath;
         }
 
         public void SetLogSize(int logSize)

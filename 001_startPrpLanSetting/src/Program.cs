@@ -18,7 +18,7 @@ namespace startPrpLanSetting
             public static extern IntPtr GetConsoleWindow();
 
             [System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-            public static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
+            public static extern bool WritePrivateProfileString(string section, string key, string val, string filePath);
 
             [System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
             public static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
@@ -82,7 +82,12 @@ namespace startPrpLanSetting
                 // The helper stays alive until the settings program closes.
                 proc.WaitForExit();
             }
-            catch { }
+            catch
+            {
+                // The settings program did not start: the flag is set again, so a later start of
+                // this helper opens it.
+                Win32Calls.WritePrivateProfileString("DetectPrpStatus", "Status", "1", String.Format("{0}{1}", folderPath, "PrpHsrConfiguration.ini"));
+            }
         }
     }
 }

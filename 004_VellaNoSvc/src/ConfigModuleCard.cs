@@ -209,10 +209,12 @@ namespace VellaNoSvc
 
 		private void SetExistModuleCard(int existModuleCard)
 		{
-			RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(registryKeyPath, writable: true);
-			// OpenSubKey returns null when the key does not exist, and the next line would then
-			// throw.
-			registryKey.SetValue("ExistModuleCard", existModuleCard);
+			using (RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(registryKeyPath, writable: true))
+			{
+				// OpenSubKey returns null when the key does not exist, and the next line would then
+				// throw.
+				registryKey.SetValue("ExistModuleCard", existModuleCard);
+			}
 		}
 
 		public void AddNewPRPCard()

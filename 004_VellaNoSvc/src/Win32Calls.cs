@@ -16,17 +16,17 @@ namespace VellaNoSvc
 		/// SetLastError allows Marshal.GetLastWin32Error to be compared against
 		/// ERROR_ALREADY_EXISTS after this call.
 		/// </summary>
-		[DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, EntryPoint = "CreateMutex",SetLastError=true)]
+		[DllImport("kernel32.dll", CharSet = CharSet.Unicode, EntryPoint = "CreateMutex",SetLastError=true)]
 		public static extern IntPtr CreateMutex(IntPtr lpMutexAttributes, bool bInitialOwner, string lpName);
 
-		[DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, EntryPoint = "ReleaseMutex")]
+		[DllImport("kernel32.dll", CharSet = CharSet.Unicode, EntryPoint = "ReleaseMutex")]
 		public static extern bool ReleaseMutex(IntPtr hMutex);
 
-		[DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, EntryPoint = "CloseHandle",SetLastError=true)]
+		[DllImport("kernel32.dll", CharSet = CharSet.Unicode, EntryPoint = "CloseHandle",SetLastError=true)]
 		public static extern bool CloseHandle(IntPtr hObject);
 
 		[DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
-		public static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
+		public static extern bool WritePrivateProfileString(string section, string key, string val, string filePath);
 
 		[DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
 		public static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);

@@ -26,7 +26,7 @@ namespace VellaNoLanSetting
         /// <summary>
         /// Save a log to specific path
         /// </summary>
-        public String LogPath { get; set; }
+        public String LogPath { get { return logPath; } set { logPath = value; } }
 
         public Logger()
         {
@@ -80,7 +80,7 @@ namespace VellaNoLanSetting
         public void SetLogPath(string logPath)
         {
             Console.Write("Logger : SetLogPath");
-            LogPath = logPath;
+            this.logPath = logPath;
         }
 
         public void SetLogSize(int logSize)

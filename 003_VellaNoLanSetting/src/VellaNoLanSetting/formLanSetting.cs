@@ -22,17 +22,17 @@ namespace VellaNoLanSetting
             public const Int32 ERROR_ALREADY_EXISTS = 183;
 
             //mutex api
-            [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+            [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
             public static extern IntPtr CreateMutex(IntPtr lpMutexAttributes, bool bInitialOwner, string lpName);
 
-            [DllImport("kernel32.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+            [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
             public static extern bool ReleaseMutex(IntPtr hMutex);
 
-            [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+            [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
             public static extern bool CloseHandle(IntPtr hObject);
 
             [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
-            public static extern Int64 WritePrivateProfileString(String section, String key, String val, String filePath);
+            public static extern bool WritePrivateProfileString(String section, String key, String val, String filePath);
 
             [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
             public static extern Int32 GetPrivateProfileString(String section, String key, String def, StringBuilder retVal, Int32 size, String filePath);
