@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 make -s -C stubs/native
 dotnet build VellaNo.slnx -v quiet -nologo
 cd install
-[ -f PrpHsrConfiguration.ini ] || cp ../004_VellaNoSvc/PrpHsrConfiguration.ini .
+[ -f PrpHsrConfiguration.ini ] || cp ../VellaNoSvc/PrpHsrConfiguration.ini .
 [ -d machine ] || cp -r ../stubs/sample machine
 # The parts name the install folder by its Windows path. Here a path with backslashes is one file
 # name in the working directory, so these names lead to the real files; Mono starts a program at

@@ -72,7 +72,7 @@ namespace VellaNo.Tests
         {
             using (Machine machine = new Machine())
             {
-                File.Copy(Path.Combine(Machine.Repository, "004_VellaNoSvc", "PrpHsrConfiguration.ini"), machine.Ini, true);
+                File.Copy(Path.Combine(Machine.Repository, "VellaNoSvc", "PrpHsrConfiguration.ini"), machine.Ini, true);
                 StartWorker(machine);
                 Thread configure = new Thread(Worker.ConfigureModuleCards);
                 configure.Start();
