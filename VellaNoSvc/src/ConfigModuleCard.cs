@@ -4,6 +4,7 @@ using Microsoft.Win32;
 using VellaNoLanSetting;
 using vellano;
 using System;
+using System.Collections.Generic;
 using System.Text;
 
 namespace VellaNoSvc
@@ -30,7 +31,7 @@ namespace VellaNoSvc
 
 		private StringBuilder[] oldPrpLanLocation;
 
-		private StringBuilder renamePrpName = new StringBuilder(255);
+		private StringBuilder renamePrpStatus = new StringBuilder(255);
 
 		private StringBuilder firstTimeSetup = new StringBuilder(255);
 
@@ -86,29 +87,29 @@ namespace VellaNoSvc
 		/// </summary>
 		private string GetSectionName()
 		{
-			string text = string.Empty;
+			string sectionName = string.Empty;
 			FileIniDataParser fileIniDataParser = new FileIniDataParser();
-			int num = Array.FindIndex(modelName.ToCharArray(), (char x) => !char.IsWhiteSpace(x));
-			string text2 = modelName.Substring(num);
-			Worker.logger.LogEvent(text2);
+			int modelNameStart = Array.FindIndex(modelName.ToCharArray(), x => !char.IsWhiteSpace(x));
+			string trimmedModelName = modelName.Substring(modelNameStart);
+			Worker.logger.LogEvent(trimmedModelName);
 			IniData iniData = fileIniDataParser.ReadFile(Worker.folderPath + "PrpHsrConfiguration.ini");
 			foreach (SectionData section in iniData.Sections)
 			{
 				if (section.SectionName.Contains("PrpLanInfo"))
 				{
-					if (section.SectionName.Contains(text2))
+					if (section.SectionName.Contains(trimmedModelName))
 					{
-						text = section.SectionName;
+						sectionName = section.SectionName;
 					}
-					if (_PCBAVersion != 0 && section.SectionName.Contains(text2) && section.SectionName.Contains(_PCBAVersion.ToString()))
+					if (_PCBAVersion != 0 && section.SectionName.Contains(trimmedModelName) && section.SectionName.Contains(_PCBAVersion.ToString()))
 					{
-						text = section.SectionName;
+						sectionName = section.SectionName;
 						break;
 					}
 				}
 			}
-			Worker.logger.LogEvent("sectionName = " + text);
-			return text;
+			Worker.logger.LogEvent("sectionName = " + sectionName);
+			return sectionName;
 		}
 
 		public StringBuilder[] GetPrpLanLocation()
@@ -121,24 +122,20 @@ namespace VellaNoSvc
 				// The keys in the INI file are 1-based (Lan1, Lan2 and so on), while the array
 				// indices are 0-based.
 				Win32Calls.GetPrivateProfileString(sectionName, "Lan" + (i + 1), "", PrpLanLocation[i], 255, Worker.folderPath + "PrpHsrConfiguration.ini");
-				Worker.logger.LogEvent("PrpLanLocation  Lan{0} = {1}", new object[2]
-				{
-				(i + 1).ToString(),
-				PrpLanLocation[i].ToString()
-				});
+				Worker.logger.LogEvent("PrpLanLocation  Lan{0} = {1}", i + 1, PrpLanLocation[i]);
 			}
 			return PrpLanLocation;
 		}
 
 		public StringBuilder[] GetoldPrpLanLocation()
 		{
-			StringBuilder[] array = new StringBuilder[PrpLanCount];
+			StringBuilder[] oldLocations = new StringBuilder[PrpLanCount];
 			for (int i = 0; i < PrpLanCount; i++)
 			{
-				array[i] = new StringBuilder(256);
-				Win32Calls.GetPrivateProfileString("PrpLanLocation", "PrpLan" + i, "", array[i], 255, Worker.folderPath + "PrpHsrConfiguration.ini");
+				oldLocations[i] = new StringBuilder(256);
+				Win32Calls.GetPrivateProfileString("PrpLanLocation", "PrpLan" + i, "", oldLocations[i], 255, Worker.folderPath + "PrpHsrConfiguration.ini");
 			}
-			return array;
+			return oldLocations;
 		}
 
 		public void ConfigureModuleCard()
@@ -156,43 +153,43 @@ namespace VellaNoSvc
 		public int ScanModuleCard()
 		{
 			int originBoardIndex = GetOriginBoardIndex();
-			int num = GetSwitchSelect();
-			Worker.logger.LogEvent("existModuleCard = 0x{0:X}", new object[1] { num });
-			SetExistModuleCard(num);
-			Win32Calls.WritePrivateProfileString("PRPCardCount", "BoardIndex", num.ToString(), $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-			if (originBoardIndex != num)
+			int existModuleCard = GetSwitchSelect();
+			Worker.logger.LogEvent("existModuleCard = 0x{0:X}", existModuleCard);
+			SetExistModuleCard(existModuleCard);
+			Win32Calls.WritePrivateProfileString("PRPCardCount", "BoardIndex", existModuleCard.ToString(), Worker.folderPath + "PrpHsrConfiguration.ini");
+			if (originBoardIndex != existModuleCard)
 			{
 				Worker.logger.LogEvent("BoardIndex is changed");
-				Win32Calls.WritePrivateProfileString("FirstTimeSetup", "FirstTimeSetup", "1", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
+				Win32Calls.WritePrivateProfileString("FirstTimeSetup", "FirstTimeSetup", "1", Worker.folderPath + "PrpHsrConfiguration.ini");
 				ReSetPrpCardInfo(PrpLanCount);
 			}
-			return num;
+			return existModuleCard;
 		}
 
 		public void ReSetPrpCardInfo(int PrpCardCount)
 		{
 			for (int i = 0; i < PrpCardCount; i++)
 			{
-				Win32Calls.WritePrivateProfileString("Location", "Location" + i, "null", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Win32Calls.WritePrivateProfileString("GUID", "PrpCard" + i, "null", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Win32Calls.WritePrivateProfileString("PrpLanLocation", "PrpLan" + i, "null", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Win32Calls.WritePrivateProfileString("PrpNetFriendlyName", "PrpLan" + i, "null", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Win32Calls.WritePrivateProfileString("PrpNetName", "PrpLan" + i, "null", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Win32Calls.WritePrivateProfileString("PrpPNPDeviceID", "PrpLan" + i, "null", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
+				Win32Calls.WritePrivateProfileString("Location", "Location" + i, "null", Worker.folderPath + "PrpHsrConfiguration.ini");
+				Win32Calls.WritePrivateProfileString("GUID", "PrpCard" + i, "null", Worker.folderPath + "PrpHsrConfiguration.ini");
+				Win32Calls.WritePrivateProfileString("PrpLanLocation", "PrpLan" + i, "null", Worker.folderPath + "PrpHsrConfiguration.ini");
+				Win32Calls.WritePrivateProfileString("PrpNetFriendlyName", "PrpLan" + i, "null", Worker.folderPath + "PrpHsrConfiguration.ini");
+				Win32Calls.WritePrivateProfileString("PrpNetName", "PrpLan" + i, "null", Worker.folderPath + "PrpHsrConfiguration.ini");
+				Win32Calls.WritePrivateProfileString("PrpPNPDeviceID", "PrpLan" + i, "null", Worker.folderPath + "PrpHsrConfiguration.ini");
 			}
 		}
 
 		private static int GetOriginBoardIndex()
 		{
-			StringBuilder stringBuilder = new StringBuilder(255);
-			Win32Calls.GetPrivateProfileString("PRPCardCount", "BoardIndex", "", stringBuilder, 255, Worker.folderPath + "PrpHsrConfiguration.ini");
+			StringBuilder boardIndex = new StringBuilder(255);
+			Win32Calls.GetPrivateProfileString("PRPCardCount", "BoardIndex", "", boardIndex, 255, Worker.folderPath + "PrpHsrConfiguration.ini");
 			// If the key is empty, Convert.ToInt32 of an empty string throws.
-			return Convert.ToInt32(stringBuilder.ToString());
+			return Convert.ToInt32(boardIndex.ToString());
 		}
 
 		private int GetSwitchSelect()
 		{
-			int num = 0;
+			int existModuleCard = 0;
 			VellaNoClass vellaNoClass = new VellaNoClass();
 			// Probes 10 slave addresses and sets bit i when slot i answers. For example, cards in
 			// slots 0 and 2 give 0x5.
@@ -201,10 +198,10 @@ namespace VellaNoSvc
 				byte slaveAddress = (byte)(Worker.SMBUS_SLAVE_ADDRESS + i);
 				if (vellaNoClass.GetMdioBusStatus(slaveAddress) == 1)
 				{
-					num |= 1 << i;
+					existModuleCard |= 1 << i;
 				}
 			}
-			return num;
+			return existModuleCard;
 		}
 
 		private void SetExistModuleCard(int existModuleCard)
@@ -225,20 +222,20 @@ namespace VellaNoSvc
 
 		public void GetPRPCardCount()
 		{
-			StringBuilder stringBuilder = new StringBuilder(255);
-			Win32Calls.GetPrivateProfileString("PRPCardCount", "Count", "", stringBuilder, 255, Worker.folderPath + "PrpHsrConfiguration.ini");
+			StringBuilder prpCardCount = new StringBuilder(255);
+			Win32Calls.GetPrivateProfileString("PRPCardCount", "Count", "", prpCardCount, 255, Worker.folderPath + "PrpHsrConfiguration.ini");
 			// The stored count is compared as text against the live count. A difference forces
 			// first-time setup, but only when at least one card is present.
-			if (stringBuilder.ToString().CompareTo(Worker.moduleCardCount.ToString()) != 0 && Worker.moduleCardCount > 0)
+			if (prpCardCount.ToString().CompareTo(Worker.moduleCardCount.ToString()) != 0 && Worker.moduleCardCount > 0)
 			{
-				Worker.logger.LogEvent("moduleCardCount = {0}", new object[1] { Worker.moduleCardCount });
-				Win32Calls.WritePrivateProfileString("FirstTimeSetup", "FirstTimeSetup", "1", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
+				Worker.logger.LogEvent("moduleCardCount = {0}", Worker.moduleCardCount);
+				Win32Calls.WritePrivateProfileString("FirstTimeSetup", "FirstTimeSetup", "1", Worker.folderPath + "PrpHsrConfiguration.ini");
 			}
 		}
 
 		public void UpdatePRPCardCount()
 		{
-			Win32Calls.WritePrivateProfileString("PRPCardCount", "Count", Worker.moduleCardCount.ToString(), $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
+			Win32Calls.WritePrivateProfileString("PRPCardCount", "Count", Worker.moduleCardCount.ToString(), Worker.folderPath + "PrpHsrConfiguration.ini");
 			if (Worker.moduleCardCount == 0)
 			{
 				Worker.logger.LogEvent("moduleCardCount == 0, return");
@@ -267,43 +264,41 @@ namespace VellaNoSvc
 			System.Threading.Thread.Sleep(2000);
 			try
 			{
-				int num = 0;
-				System.Collections.Generic.List<WMI.Win32PnPSignedDriver> win32PnPSignedDriver = WMI.GetWin32PnPSignedDriver();
-				System.Collections.Generic.List<WMI.Win32PnPSignedDriver> list2 = new System.Collections.Generic.List<WMI.Win32PnPSignedDriver>();
-				foreach (WMI.Win32PnPSignedDriver item in win32PnPSignedDriver)
+				List<WMI.Win32PnPSignedDriver> netDrivers = new List<WMI.Win32PnPSignedDriver>();
+				foreach (WMI.Win32PnPSignedDriver item in WMI.GetWin32PnPSignedDriver())
 				{
-					if (!string.IsNullOrEmpty(item.Location) && !string.IsNullOrEmpty(item.DeviceClass) && item.DeviceClass.Contains("NET") && !list2.Contains(item))
+					if (!string.IsNullOrEmpty(item.Location) && !string.IsNullOrEmpty(item.DeviceClass) && item.DeviceClass.Contains("NET") && !netDrivers.Contains(item))
 					{
-						list2.Add(item);
-						num++;
+						netDrivers.Add(item);
 					}
 				}
-				int[] array = new int[PrpLanCount];
-				int num2 = 0;
+				int[] matchIndex = new int[PrpLanCount];
+				int matchCount = 0;
 				// Collects the indexes of the NET devices whose Location matches a configured
-				// LanN, in configured-LAN order. num2 counts the matches. If more than PrpLanCount
-				// devices match, the write past the end of the array throws and is caught below.
+				// LanN, in configured-LAN order. matchCount counts the matches. If more than
+				// PrpLanCount devices match, the write past the end of the array throws and is
+				// caught below.
 				for (int i = 0; i < PrpLanCount; i++)
 				{
-					for (int j = 0; j < list2.Count; j++)
+					for (int j = 0; j < netDrivers.Count; j++)
 					{
-						if (PrpLanLocation[i].ToString().CompareTo(list2[j].Location) == 0)
+						if (PrpLanLocation[i].ToString().CompareTo(netDrivers[j].Location) == 0)
 						{
-							array[num2++] = j;
+							matchIndex[matchCount++] = j;
 						}
 					}
 				}
-				System.Collections.Generic.List<WMI.Win32PnPSignedDriver> list3 = new System.Collections.Generic.List<WMI.Win32PnPSignedDriver>();
-				for (int i = 0; i < num2; i++)
+				List<WMI.Win32PnPSignedDriver> prpQueryObjList = new List<WMI.Win32PnPSignedDriver>();
+				for (int i = 0; i < matchCount; i++)
 				{
-					if (!list3.Contains(list2[array[i]]))
+					if (!prpQueryObjList.Contains(netDrivers[matchIndex[i]]))
 					{
-						Worker.logger.LogEvent("[DetectPrpCardInfo] Add PRPQueryObjList " + i + " " + list2[array[i]].Location);
-						list3.Add(list2[array[i]]);
-						GetPrPCardInformation(i, list3[i]);
+						Worker.logger.LogEvent("[DetectPrpCardInfo] Add PRPQueryObjList " + i + " " + netDrivers[matchIndex[i]].Location);
+						prpQueryObjList.Add(netDrivers[matchIndex[i]]);
+						GetPrPCardInformation(i, prpQueryObjList[i]);
 						// If a detected location differs from the one saved last time,
 						// firstTimeSetup is turned from 0 to 1 so the rename step is triggered.
-						if (oldPrpLanLocation[i].ToString().CompareTo(list2[array[i]].Location) != 0)
+						if (oldPrpLanLocation[i].ToString().CompareTo(netDrivers[matchIndex[i]].Location) != 0)
 						{
 							firstTimeSetup.Replace("0", "1");
 						}
@@ -332,11 +327,7 @@ namespace VellaNoSvc
 					{
 						prpNetName[prpCardNum] = win32NetworkAdapter.NetConnectionID;
 						Worker.prpPNPDeviceID[prpCardNum] = win32NetworkAdapter.PNPDeviceID;
-						Worker.logger.LogEvent("[GetPrPcardNameAndDeviceID] NetConnectionID = {0}, prpPNPDeviceID = {1}", new object[2]
-						{
-						prpNetName[prpCardNum],
-						Worker.prpPNPDeviceID[prpCardNum]
-						});
+						Worker.logger.LogEvent("[GetPrPcardNameAndDeviceID] NetConnectionID = {0}, prpPNPDeviceID = {1}", prpNetName[prpCardNum], Worker.prpPNPDeviceID[prpCardNum]);
 					}
 				}
 			}
@@ -353,8 +344,8 @@ namespace VellaNoSvc
 			prpNetFriendlyName[prpCardNum] = prpObj.FriendlyName;
 			// Location is split on spaces and commas, and the third token is stored. Fewer than
 			// three tokens would throw IndexOutOfRange.
-			string[] array = location.Trim().Split(new char[2] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
-			Win32Calls.WritePrivateProfileString("Location", "Location" + prpCardNum, array[2], $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
+			string[] locationParts = location.Trim().Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+			Win32Calls.WritePrivateProfileString("Location", "Location" + prpCardNum, locationParts[2], Worker.folderPath + "PrpHsrConfiguration.ini");
 		}
 
 		private void ChangeDetectandRenameStatus()
@@ -363,25 +354,25 @@ namespace VellaNoSvc
 			if (firstTimeSetup.ToString().CompareTo("1") == 0)
 			{
 				Worker.logger.LogEvent("firstTimeSetup== 0");
-				Win32Calls.WritePrivateProfileString("RenamePrpStatus", "Status", "1", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Win32Calls.WritePrivateProfileString("DetectPrpStatus", "Status", "1", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
+				Win32Calls.WritePrivateProfileString("RenamePrpStatus", "Status", "1", Worker.folderPath + "PrpHsrConfiguration.ini");
+				Win32Calls.WritePrivateProfileString("DetectPrpStatus", "Status", "1", Worker.folderPath + "PrpHsrConfiguration.ini");
 				return;
 			}
 			Worker.logger.LogEvent("don't need to run VellaNoLanSetting UI to rename the Ethernet");
-			Win32Calls.WritePrivateProfileString("DetectPrpStatus", "Status", "0", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-			Win32Calls.WritePrivateProfileString("RenamePrpStatus", "Status", "0", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
+			Win32Calls.WritePrivateProfileString("DetectPrpStatus", "Status", "0", Worker.folderPath + "PrpHsrConfiguration.ini");
+			Win32Calls.WritePrivateProfileString("RenamePrpStatus", "Status", "0", Worker.folderPath + "PrpHsrConfiguration.ini");
 		}
 
 		public void RecordPrpCardInfo(int PrpCardCount)
 		{
 			for (int i = 0; i < PrpCardCount; i++)
 			{
-				Win32Calls.WritePrivateProfileString("PrpLanLocation", "PrpLan" + i, prpLanLocation[i], $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Win32Calls.WritePrivateProfileString("PrpNetFriendlyName", "PrpLan" + i, prpNetFriendlyName[i], $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Win32Calls.WritePrivateProfileString("PrpNetName", "PrpLan" + i, prpNetName[i], $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Win32Calls.WritePrivateProfileString("PrpPNPDeviceID", "PrpLan" + i, Worker.prpPNPDeviceID[i], $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
+				Win32Calls.WritePrivateProfileString("PrpLanLocation", "PrpLan" + i, prpLanLocation[i], Worker.folderPath + "PrpHsrConfiguration.ini");
+				Win32Calls.WritePrivateProfileString("PrpNetFriendlyName", "PrpLan" + i, prpNetFriendlyName[i], Worker.folderPath + "PrpHsrConfiguration.ini");
+				Win32Calls.WritePrivateProfileString("PrpNetName", "PrpLan" + i, prpNetName[i], Worker.folderPath + "PrpHsrConfiguration.ini");
+				Win32Calls.WritePrivateProfileString("PrpPNPDeviceID", "PrpLan" + i, Worker.prpPNPDeviceID[i], Worker.folderPath + "PrpHsrConfiguration.ini");
 			}
-			Win32Calls.WritePrivateProfileString("ServiceStatus", "Status", "1", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
+			Win32Calls.WritePrivateProfileString("ServiceStatus", "Status", "1", Worker.folderPath + "PrpHsrConfiguration.ini");
 		}
 
 		/// <summary>
@@ -394,10 +385,10 @@ namespace VellaNoSvc
 			do
 			{
 				System.Threading.Thread.Sleep(1000);
-				Win32Calls.GetPrivateProfileString("RenamePrpStatus", "Status", "", renamePrpName, 255, Worker.folderPath + "PrpHsrConfiguration.ini");
-			} while (renamePrpName.ToString().CompareTo("0") != 0);
+				Win32Calls.GetPrivateProfileString("RenamePrpStatus", "Status", "", renamePrpStatus, 255, Worker.folderPath + "PrpHsrConfiguration.ini");
+			} while (renamePrpStatus.ToString().CompareTo("0") != 0);
 			Worker.logger.LogEvent("renamePrpName== 0");
-			Win32Calls.WritePrivateProfileString("FirstTimeSetup", "FirstTimeSetup", "0", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
+			Win32Calls.WritePrivateProfileString("FirstTimeSetup", "FirstTimeSetup", "0", Worker.folderPath + "PrpHsrConfiguration.ini");
 		}
 	}
 }
