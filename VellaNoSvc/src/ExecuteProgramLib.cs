@@ -28,7 +28,7 @@ namespace VellaNoSvc
 			}
 			catch (Exception ex)
 			{
-				Worker.logger.LogEvent("[ExecuteProgram] {0}: {1}", new object[2] { fileName, ex.Message });
+				Worker.logger.LogEvent("[ExecuteProgram] {0}: {1}", fileName, ex.Message);
 			}
 		}
 

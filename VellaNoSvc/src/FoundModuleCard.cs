@@ -8,7 +8,7 @@ namespace VellaNoSvc
 		public void BoardMethod(int boardIndex)
 		{
 			Worker.moduleCardCount++;
-			Worker.logger.LogEvent("Found module card in slot {0}", new object[1] { boardIndex });
+			Worker.logger.LogEvent("Found module card in slot {0}", boardIndex);
 		}
 	}
 }

@@ -17,8 +17,8 @@ namespace VellaNoSvc
 				{
 					if (string.Compare(win32NetworkAdapter.PNPDeviceID, Worker.prpPNPDeviceID[prpCardNum], false) == 0)
 					{
-						Win32Calls.WritePrivateProfileString("GUID", "PrpCard" + prpCardNum, win32NetworkAdapter.GUID, $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-						Worker.logger.LogEvent("[GetGUID] PrpCard{0} = {1}", new object[2] { prpCardNum, win32NetworkAdapter.GUID });
+						Win32Calls.WritePrivateProfileString("GUID", "PrpCard" + prpCardNum, win32NetworkAdapter.GUID, Worker.folderPath + "PrpHsrConfiguration.ini");
+						Worker.logger.LogEvent("[GetGUID] PrpCard{0} = {1}", prpCardNum, win32NetworkAdapter.GUID);
 					}
 				}
 			}

@@ -43,22 +43,21 @@ namespace VellaNoSvc
 			// ledMode is derived from the registry mode. UpdateLinkStatus later adds 5 when a link
 			// is down. For example, mode 2 gives a ledMode of 1 with both links up and 6 with a
 			// link down.
-			int num = Worker.GetRegistrySetting(boardIndex);
-			ledMode = num - 1;
+			int prpHsrMode = Worker.GetRegistrySetting(boardIndex);
+			ledMode = prpHsrMode - 1;
 			// The card is reconfigured only when the registry value differs from the cached mode,
 			// so an unchanged setting costs nothing per pass.
-			if (Worker.currentPrpMode[boardIndex] != num)
+			if (Worker.currentPrpMode[boardIndex] != prpHsrMode)
 			{
 				// Any running supervision-frame process is stopped before the mode switch and
 				// started again afterwards.
-				Process[] processesByName = Process.GetProcessesByName("PRPSupervisionFrame");
-				foreach (Process process in processesByName)
+				foreach (Process process in Process.GetProcessesByName("PRPSupervisionFrame"))
 				{
 					process.Kill();
 				}
-				SettingPRPHSR(boardIndex, moduleCardIndex, num);
+				SettingPRPHSR(boardIndex, moduleCardIndex, prpHsrMode);
 				ExecuteProgramLib.ExecutePRPSupervisionFrame();
-				Worker.currentPrpMode[boardIndex] = num;
+				Worker.currentPrpMode[boardIndex] = prpHsrMode;
 			}
 			return 0;
 		}
@@ -69,22 +68,22 @@ namespace VellaNoSvc
 		/// </summary>
 		private static string SettingPRPHSR(int boardIndex, int moduleCardIndex, int prpHsrMode)
 		{
-			string text = string.Empty;
+			string program = string.Empty;
 			if (prpHsrMode == 1)
 			{
-				text = string.Format("{0}{1}", Worker.folderPath, "SetPrpMode.exe");
-				ExecuteProgramLib.ExecuteProgram(text, $"{boardIndex}");
-				Win32Calls.WritePrivateProfileString("Mode", "PrpCard" + moduleCardIndex, "prp", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Worker.logger.LogEvent("prpHsrMode = {0}", new object[1] { prpHsrMode });
+				program = Worker.folderPath + "SetPrpMode.exe";
+				ExecuteProgramLib.ExecuteProgram(program, boardIndex.ToString());
+				Win32Calls.WritePrivateProfileString("Mode", "PrpCard" + moduleCardIndex, "prp", Worker.folderPath + "PrpHsrConfiguration.ini");
+				Worker.logger.LogEvent("prpHsrMode = {0}", prpHsrMode);
 			}
 			if (prpHsrMode == 2)
 			{
-				text = string.Format("{0}{1}", Worker.folderPath, "SetHsrMode.exe");
-				ExecuteProgramLib.ExecuteProgram(text, $"{boardIndex}");
-				Win32Calls.WritePrivateProfileString("Mode", "PrpCard" + moduleCardIndex, "hsr", $"{Worker.folderPath}{"PrpHsrConfiguration.ini"}");
-				Worker.logger.LogEvent("prpHsrMode = {0}", new object[1] { prpHsrMode });
+				program = Worker.folderPath + "SetHsrMode.exe";
+				ExecuteProgramLib.ExecuteProgram(program, boardIndex.ToString());
+				Win32Calls.WritePrivateProfileString("Mode", "PrpCard" + moduleCardIndex, "hsr", Worker.folderPath + "PrpHsrConfiguration.ini");
+				Worker.logger.LogEvent("prpHsrMode = {0}", prpHsrMode);
 			}
-			return text;
+			return program;
 		}
 
 		/// <summary>
@@ -106,7 +105,7 @@ namespace VellaNoSvc
 
 		public int UpdateLinkStatus(int boardIndex, ref VellaNoClass.PRP_VALUE prpValue)
 		{
-			bool flag = true;
+			bool linkUp = true;
 			byte fbAddress = Worker.SMBUS_SLAVE_ADDRESS;
 			fbAddress += (byte)boardIndex;
 			prpValue.linkStatusA = Worker.vellaNo.GetLinkStatusA(fbAddress);
@@ -114,12 +113,12 @@ namespace VellaNoSvc
 			if (prpValue.linkStatusA == 0 || prpValue.linkStatusB == 0)
 			{
 				ledMode += 5;
-				flag = false;
+				linkUp = false;
 			}
 			// The fault LED is written only when the up/down state changes, not on every pass.
-			if (flag != Worker.linkup[Worker.moduleCardIndex])
+			if (linkUp != Worker.linkup[Worker.moduleCardIndex])
 			{
-				Worker.linkup[Worker.moduleCardIndex] = flag;
+				Worker.linkup[Worker.moduleCardIndex] = linkUp;
 				Worker.vellaNo.SetFaultLed(fbAddress, ledMode);
 			}
 			return 0;

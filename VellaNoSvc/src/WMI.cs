@@ -60,36 +60,36 @@ namespace VellaNoSvc
         {
             // This takes the first 10 characters of the second ConfigOptions entry. It throws if
             // there is no board, fewer than two options, or a shorter string.
-            return Helper.QueryFirstOrDefault<WMI.Win32BaseBoard>().ConfigOptions[1].Substring(0, 10);
+            return Helper.QueryFirstOrDefault<Win32BaseBoard>().ConfigOptions[1].Substring(0, 10);
         }
 
-        public static WMI.Win32BaseBoard GetWin32BaseBoard()
+        public static Win32BaseBoard GetWin32BaseBoard()
         {
-            return Helper.QueryFirstOrDefault<WMI.Win32BaseBoard>();
+            return Helper.QueryFirstOrDefault<Win32BaseBoard>();
         }
 
-        public static WMI.Win32ComputerSystem GetWin32ComputerSystem()
+        public static Win32ComputerSystem GetWin32ComputerSystem()
         {
-            return Helper.QueryFirstOrDefault<WMI.Win32ComputerSystem>();
+            return Helper.QueryFirstOrDefault<Win32ComputerSystem>();
         }
 
-        public static List<WMI.Win32PerfFormattedDataNetworkInterface> GetWin32PerfFormattedDataNetworkInterface()
+        public static List<Win32PerfFormattedDataNetworkInterface> GetWin32PerfFormattedDataNetworkInterface()
         {
-            return Helper.Query<WMI.Win32PerfFormattedDataNetworkInterface>().ToList<WMI.Win32PerfFormattedDataNetworkInterface>();
+            return Helper.Query<Win32PerfFormattedDataNetworkInterface>().ToList();
         }
 
-        public static List<WMI.Win32NetworkAdapter> GetWin32NetworkAdapter()
+        public static List<Win32NetworkAdapter> GetWin32NetworkAdapter()
         {
             // Only physical adapters whose PNP ID contains "PCI" are returned. A null PNPDeviceID
             // on a physical adapter would throw inside the filter.
-            return Helper.Query<WMI.Win32NetworkAdapter>().Where<WMI.Win32NetworkAdapter>((WMI.Win32NetworkAdapter x) => x.PhysicalAdapter && x.PNPDeviceID.Contains("PCI")).ToList<WMI.Win32NetworkAdapter>();
+            return Helper.Query<Win32NetworkAdapter>().Where(x => x.PhysicalAdapter && x.PNPDeviceID.Contains("PCI")).ToList();
         }
 
-        public static List<WMI.Win32PnPSignedDriver> GetWin32PnPSignedDriver()
+        public static List<Win32PnPSignedDriver> GetWin32PnPSignedDriver()
         {
             // Already restricted to the NET class with a non-null DeviceID and Location, which
             // DetectPrpCardInfo also checks again.
-            return Helper.Query<WMI.Win32PnPSignedDriver>().Where<WMI.Win32PnPSignedDriver>((WMI.Win32PnPSignedDriver x) => x.DeviceClass == "NET" && x.DeviceID != null && x.Location != null).ToList<WMI.Win32PnPSignedDriver>();
+            return Helper.Query<Win32PnPSignedDriver>().Where(x => x.DeviceClass == "NET" && x.DeviceID != null && x.Location != null).ToList();
         }
     }
 }
