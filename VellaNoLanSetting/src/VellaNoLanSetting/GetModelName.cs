@@ -105,7 +105,7 @@ namespace VellaNoLanSetting
         private bool GetType12Name(ref string deviceName)
         {
             bool TYPE12_GET_FLAG = false;
-            string wql = string.Format(@"SELECT * FROM Win32_BaseBoard");
+            string wql = "SELECT * FROM Win32_BaseBoard";
 
             try
             {
@@ -176,7 +176,7 @@ namespace VellaNoLanSetting
 
         private void GetDeviceName(ref string deviceName)
         {
-            string wql = string.Format(@"SELECT * FROM Win32_BaseBoard");
+            string wql = "SELECT * FROM Win32_BaseBoard";
             try
             {
                 using (System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher(@"root\CIMV2", wql))

@@ -94,8 +94,8 @@ namespace VellaNoLanSetting
             // Wire up a handler for the DoWork event 
             // Don't do any work on the UI thread
             backgroundDetectNetInfo.WorkerReportsProgress = true;
-            backgroundDetectNetInfo.DoWork += new DoWorkEventHandler(backgroundDetectDisk_DoWork);
-            backgroundDetectNetInfo.ProgressChanged += new ProgressChangedEventHandler(backgroundDetectDisk_ProgressChanged);
+            backgroundDetectNetInfo.DoWork += new DoWorkEventHandler(backgroundDetectNetInfo_DoWork);
+            backgroundDetectNetInfo.ProgressChanged += new ProgressChangedEventHandler(backgroundDetectNetInfo_ProgressChanged);
 
             // Kick off the Async call
             backgroundDetectNetInfo.RunWorkerAsync();
@@ -106,7 +106,7 @@ namespace VellaNoLanSetting
         /// initPrp must allocate the arrays before GetPrpInfoFromConfig fills them, and the list is
         /// built only after names are known.
         /// </summary>
-        private void backgroundDetectDisk_DoWork(object sender, DoWorkEventArgs e)
+        private void backgroundDetectNetInfo_DoWork(object sender, DoWorkEventArgs e)
         {
             GetModelName getModelName = new GetModelName();
             string modelName = getModelName.GetModelNameFromRegistryOrWMI();
@@ -126,7 +126,7 @@ namespace VellaNoLanSetting
                 this.Invoke(new MethodInvoker(delegate { this.UseWaitCursor = false; EnableControls(true); }));
             }
         }
-        private void backgroundDetectDisk_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void backgroundDetectNetInfo_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
         }
         /// <summary>
@@ -253,7 +253,7 @@ namespace VellaNoLanSetting
                 if ((updatePrpNum[i] == true) && (string.Compare(prpNetName[i], prpNetNewName[i], false) != 0))
                 {
                     ReNamePrpFriendlyName(i);
-                    Win32Calls.WritePrivateProfileString("PrpNetName", "PrpLan" + i, prpNetNewName[i], String.Format("{0}{1}", folderPath, "PrpHsrConfiguration.ini"));
+                    Win32Calls.WritePrivateProfileString("PrpNetName", "PrpLan" + i, prpNetNewName[i], folderPath + "PrpHsrConfiguration.ini");
                 }
             }
             Win32Calls.GetPrivateProfileString("RenamePrpStatus", "Status", "", renamePrpStatus, 255, folderPath + "PrpHsrConfiguration.ini");
@@ -315,7 +315,7 @@ namespace VellaNoLanSetting
         /// </summary>
         private bool FilterSymbol()
         {
-            bool fliterSymbol = false;
+            bool filterSymbol = false;
             /* Control such as new line, carriage return, null, or the tilde are not allowed in a connection name. 
              * A connection name cannot contain any of the following characters: :*<>?|`
              */
@@ -326,10 +326,10 @@ namespace VellaNoLanSetting
 
                 if (!Regex.Match(prpNetNewName[i], strRegex).Success)
                 {
-                    fliterSymbol = true;
+                    filterSymbol = true;
                 }
             }
-            return fliterSymbol;
+            return filterSymbol;
         }
         /// <summary>
         /// Maps the row back to an array index by its Location text, so with duplicate locations
@@ -495,13 +495,13 @@ namespace VellaNoLanSetting
                 // 取得系統管理者權限
                 //建議用HKLM方式，因每個介面的 Instance path 都一樣，不需透過搜尋 Descendants
                 String s;
-                s = string.Format("{0}{1}", "MACHINE\\SYSTEM\\CurrentControlSet\\Enum\\", instancePath);
+                s = "MACHINE\\SYSTEM\\CurrentControlSet\\Enum\\" + instancePath;
                 Console.WriteLine(s);
                 Security.GrantAdministratorsAccess(s, Security.SE_OBJECT_TYPE.SE_REGISTRY_KEY);
                 Console.WriteLine("Administrators Access {0} success", newFriendlyName);
 
                 // 修改 Friendly Name
-                s = string.Format("{0}{1}", "SYSTEM\\CurrentControlSet\\Enum\\", instancePath);
+                s = "SYSTEM\\CurrentControlSet\\Enum\\" + instancePath;
                 Console.WriteLine(s);
                 RegistryKey RK;
                 RK = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(s, true);
@@ -522,7 +522,7 @@ namespace VellaNoLanSetting
         private int detectPRPStatus()
         {
             int result;
-            System.Text.StringBuilder temp = new System.Text.StringBuilder(255);
+            StringBuilder temp = new StringBuilder(255);
             // Read detect status
             Win32Calls.GetPrivateProfileString("DetectPrpStatus", "Status", "", temp, 255, folderPath + "PrpHsrConfiguration.ini");
 
@@ -535,7 +535,7 @@ namespace VellaNoLanSetting
         {
             // Runs on every close, including after Apply, so Status is always left as "0".
             // WritePrivateProfileString creates the section and key if they are absent.
-            Win32Calls.WritePrivateProfileString("RenamePrpStatus", "Status", "0", String.Format("{0}{1}", folderPath, "PrpHsrConfiguration.ini"));
+            Win32Calls.WritePrivateProfileString("RenamePrpStatus", "Status", "0", folderPath + "PrpHsrConfiguration.ini");
         }
 
         private int GetExistModuleCard()
