@@ -11,16 +11,16 @@ namespace startPrpLanSetting
         public class Win32Calls
         {
             public const int ERROR_ALREADY_EXISTS = 183;
-            [System.Runtime.InteropServices.DllImport("user32.dll")]
+            [DllImport("user32.dll")]
             public static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
 
-            [System.Runtime.InteropServices.DllImport("Kernel32")]
+            [DllImport("Kernel32")]
             public static extern IntPtr GetConsoleWindow();
 
-            [System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+            [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
             public static extern bool WritePrivateProfileString(string section, string key, string val, string filePath);
 
-            [System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+            [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
             public static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
         }
 
@@ -49,7 +49,7 @@ namespace startPrpLanSetting
                 {
                     // The flag is reset to 0 before launching, so a later start of this helper
                     // stops instead of opening the program again.
-                    Win32Calls.WritePrivateProfileString("DetectPrpStatus", "Status", "0", String.Format("{0}{1}", folderPath, "PrpHsrConfiguration.ini"));
+                    Win32Calls.WritePrivateProfileString("DetectPrpStatus", "Status", "0", folderPath + "PrpHsrConfiguration.ini");
 
                     CreateProcess();
                     return;
@@ -71,7 +71,7 @@ namespace startPrpLanSetting
                 {
                     StartInfo = 
                     { 
-                        FileName = "C:\\Program Files\\Selmeria\\VellaNoHsr\\VellaNoLanSetting.exe",
+                        FileName = folderPath + "VellaNoLanSetting.exe",
                         Arguments = "",
                         CreateNoWindow = false,
                         UseShellExecute = false                 
@@ -86,7 +86,7 @@ namespace startPrpLanSetting
             {
                 // The settings program did not start: the flag is set again, so a later start of
                 // this helper opens it.
-                Win32Calls.WritePrivateProfileString("DetectPrpStatus", "Status", "1", String.Format("{0}{1}", folderPath, "PrpHsrConfiguration.ini"));
+                Win32Calls.WritePrivateProfileString("DetectPrpStatus", "Status", "1", folderPath + "PrpHsrConfiguration.ini");
             }
         }
     }
