@@ -216,10 +216,7 @@ namespace vellano
 
         public void CreateSharedMemory(ref IntPtr hFile, string fileName, int bufSize, ref Win32.SECURITY_ATTRIBUTES securityAttributes)
         {
-            IntPtr ptr = IntPtr.Zero;
-            IntPtr unmanagedPointer = IntPtr.Zero;
             IntPtr pSD = IntPtr.Zero; // Security descriptor.
-            IntPtr secHandle = IntPtr.Zero;
             Win32.SECURITY_DESCRIPTOR secDescStructure = new Win32.SECURITY_DESCRIPTOR();
 
             pSD = Marshal.AllocHGlobal(Marshal.SizeOf(secDescStructure));
