@@ -581,16 +581,16 @@ namespace VellaNoLanSetting
                 {
                     if (WmiObj["Location"] != null && WmiObj["DeviceClass"] != null && WmiObj["DeviceClass"].ToString().Contains("NET"))
                     {
-                        bool flag = false;
+                        bool onBoardLan = false;
                         for (int i = 0; i < onBoardLanCount; i++)
                         {
                             if (WmiObj["Location"].ToString().CompareTo(onBoardLanLocation[i].ToString()) == 0)
                             {
-                                flag = true;
+                                onBoardLan = true;
                             }
                         }
 
-                        if (flag == false)
+                        if (onBoardLan == false)
                         {
                             StringBuilder temp = new StringBuilder(255);
                             string tempLocation = WmiObj["Location"].ToString();
@@ -604,13 +604,13 @@ namespace VellaNoLanSetting
 
                                 if (string.Compare(tempLocation, tempName, false) == 0)
                                 {
-                                    ManagementObjectSearcher searcher1 = new ManagementObjectSearcher("select * FROM Win32_NetworkAdapter");
+                                    ManagementObjectSearcher adapterSearcher = new ManagementObjectSearcher("select * FROM Win32_NetworkAdapter");
 
-                                    foreach (ManagementObject WmiObj1 in searcher1.Get())
+                                    foreach (ManagementObject AdapterObj in adapterSearcher.Get())
                                     {
-                                        if (WmiObj1["PNPDeviceID"] != null && WmiObj1["PNPDeviceID"].ToString().CompareTo(WmiObj["DeviceID"].ToString()) == 0)
+                                        if (AdapterObj["PNPDeviceID"] != null && AdapterObj["PNPDeviceID"].ToString().CompareTo(WmiObj["DeviceID"].ToString()) == 0)
                                         {
-                                            prpNetName[j] = WmiObj1["NetConnectionID"].ToString();
+                                            prpNetName[j] = AdapterObj["NetConnectionID"].ToString();
                                         }
                                     }
                                 }
